@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class SphericalCoordinates
+{
+	
+	public SphericalCoordinates()
+	{
+		
+	}
+
+	public SphericalCoordinates(float radius, float polar, float elevation)
+	{
+		Radius = radius;
+		Polar = polar;
+		Elevation = elevation;
+	}
+
+	public Vector3 GetCartesianCoordinates()
+	{
+		// Named for sine, but holds Radius times cos(Elevation), the horizontal projection;
+		// Elevation 0 and Polar 0 give (Radius, 0, 0).
+		float radiusSinElevation = Radius * Mathf.Cos(Elevation);
+		return new Vector3(radiusSinElevation * Mathf.Cos(Polar), Radius * Mathf.Sin(Elevation), radiusSinElevation * Mathf.Sin(Polar));
+	}
+	
+	public float Radius { get; set; }
+	public float Polar { get; set; }
+	public float Elevation{ get; set; }
+	
+}

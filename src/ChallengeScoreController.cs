@@ -157,11 +157,11 @@ public class ChallengeScoreController : SingletonBase<ChallengeScoreController>
         foreach (string level in levels)
         {
             // -1 is the "no time" value that GetLevelScore turns into null.
-            PlayerPrefs.SetFloat(level, -1);
+            this.challengeModeTimes[ChallengeLevelManager.GetLevelFromSysName(level).id] = -1;
         }
 
-        // Reloads the cache and recounts medals so they reflect the reset.
-        this.CacheChallengeModeTimes();
+        // Puts the cleared times into the save data and saves them.
+        this.StoreLevelInformation();
     }
 
     public void SetTimes(SaveData saveData)

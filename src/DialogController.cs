@@ -102,7 +102,7 @@ public class DialogController : MonoBehaviour
 		{
 			_DialogInfo.Enqueue(dialogInfo);
 		}
-		else
+		else if (!_IsShowingDialog)
 		{
 			ShowDialog(dialogInfo);
 		}

@@ -9,6 +9,8 @@ public class LeaderboardManager : MonoBehaviour
     private void Awake()
     {
         // Runs in Awake so the service is set before any Start.
-        Leaderboard.Initialize(_SteamLeaderboard);
+        CustomRuntimePlatforms platform = PlatformController.GetCurrentPlatform();
+        Leaderboard.Initialize(platform == CustomRuntimePlatforms.PS4 ? _PSLeaderboard
+            : platform == CustomRuntimePlatforms.XBox ? _XBOLeaderboard : _SteamLeaderboard);
     }
 }

@@ -229,7 +229,7 @@ public class PS4UserSaving : SystemSaving, IUserSaving
 
         if (corruptedData)
         {
-            corruptedData = true;
+            corruptedData = false;
             ResetSave();
         }
     }

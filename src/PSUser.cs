@@ -23,6 +23,7 @@ public class PSUser: UnityEngine.MonoBehaviour
         User.OnSignedOut += OnSignedOut;
         User.OnSignInError += OnSignInError;
         User.OnGotUserProfile += OnGotUserProfile;
+        User.OnUserProfileError += OnUserProfileError;
     }
 
     // Use this for initialization
@@ -76,6 +77,7 @@ public class PSUser: UnityEngine.MonoBehaviour
     void OnGotUserProfile(Messages.PluginMessage msg)
     {
         PSUserLog("in OnGotUserProfile");
+        cachedUserProfile = User.GetProfile();
     }
 
     public static void SignIn()

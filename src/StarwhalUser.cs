@@ -8,8 +8,12 @@ public static class StarwhalUser
     {
         get
         {
-            // Always false, whatever the platform state.
-            return false;
+            switch (PlatformController.GetCurrentPlatform())
+            {
+                case CustomRuntimePlatforms.XBox: return XboxOnePrep.ActiveUserID != -1;
+                case CustomRuntimePlatforms.PS4: return Sony.NP.User.IsSignedIn;
+                default: return SteamUser.IsOnline();
+            }
         }
     }
 

@@ -19,9 +19,7 @@ public class TimeSelector : HorizontalIntSelector
 
         if (option._IncludeValueInDisplay)
         {
-            // Integer division runs before CeilToInt, so the value is truncated, not rounded up:
-            // 90 shows as 1 and 150 as 2.
-            renderedString.Append((Mathf.CeilToInt(((int)option.Value) / 60) + " "));
+            renderedString.Append((Mathf.CeilToInt(((int)option.Value) / 60f) + " "));
         }
 
         if (!string.IsNullOrEmpty(option._DisplayInfoKey))

@@ -4,6 +4,9 @@ public class XboxOneStarwhalPLM : UnityEngine.MonoBehaviour
 {
     void Start()
     {
+        ProcessLifetime.Suspending += Suspending;
+        ProcessLifetime.Resuming += Resuming;
+        ProcessLifetime.ResourceAvailabilityChanged += ResourceAvailabilityChangedEvent;
     }
 
     void ResourceAvailabilityChangedEvent(bool amConstrained)

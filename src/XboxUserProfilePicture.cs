@@ -47,15 +47,18 @@ public class XboxUserProfilePicture : MonoBehaviour
 
 	void GetUserPicture(int id)
 	{
+		UsersManager.RequestUserPicture(id, OnUserPictureReturned);
 	}
 
 	void OnUserPictureReturned(uint hresult, IntPtr texture, int userId)
 	{
-		// Records the user the picture belongs to; the texture pointer and hresult are ignored.
+		// On failure (e.g. no such user) the picture on show stays.
+		if (hresult != 0) return;
 		currentUserPictureID = userId;
 		Debug.Log("Got user picture");
 		
-		// The static userPicture is applied, not the returned texture.
+		// The returned native texture becomes userPicture, which is shown.
+		userPicture = Texture2D.CreateExternalTexture(UsersManager.PictureSize, UsersManager.PictureSize, TextureFormat.BGRA32, false, false, texture);
 		uiTexture.mainTexture = userPicture;
 	}
 }

@@ -1,0 +1,6 @@
+/// <summary>
+/// A menu screen: a state of the ScreenManager.
+/// </summary>
+public class BaseScreen : BaseState
+{
+}

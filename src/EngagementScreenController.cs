@@ -1,0 +1,4 @@
+public static class EngagementScreenController
+{
+    public static bool ShouldBeTriggered;
+}

@@ -1,0 +1,4 @@
+public static class MatchTypeController
+{
+	public static MatchTypeBase CurrentMatchType { get; set; }
+}

@@ -1,0 +1,9 @@
+public enum MedalType
+{
+	none,
+	bronze,
+	silver,
+	gold,
+	platinum,
+	prismatic
+}

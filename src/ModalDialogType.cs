@@ -1,0 +1,5 @@
+public enum ModalDialogType
+{
+	YesNo,
+	Ok
+}

@@ -1,0 +1,4 @@
+public class OkDialog : ModalDialog
+{
+	public void OnOkClicked() { Close(DialogEventArgs.Answer.Ok); }
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The PS4 leaderboard service.
+/// </summary>
+public class PSLeaderboard : LeaderboardBase
+{
+}

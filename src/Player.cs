@@ -1,0 +1,4 @@
+public class Player
+{
+	public int PlayerNumber { get; set; }
+}

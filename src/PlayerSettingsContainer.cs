@@ -1,0 +1,4 @@
+public static class PlayerSettingsContainer
+{
+    public static bool IsInTeamMode;
+}

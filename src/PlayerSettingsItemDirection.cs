@@ -1,0 +1,6 @@
+public enum PlayerSettingsItemDirection
+{
+    Left,
+    Right,
+    None
+}

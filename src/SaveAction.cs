@@ -1,0 +1,6 @@
+public enum SaveAction
+{
+	Save,
+	Load,
+	Delete
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The Xbox One leaderboard service.
+/// </summary>
+public class XboxOneLeaderboard : LeaderboardBase
+{
+}

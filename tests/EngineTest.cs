@@ -9,6 +9,7 @@ public abstract class EngineTest
 {
 	protected EngineTest()
 	{
+		XboxOnePrep.ActiveUserID = -1;
 		EngineHost.NewScene();
 		PlayerPrefs.DeleteAll();
 		SteamUser.LoggedOn = false;

@@ -69,7 +69,7 @@ public class MenuTests : EngineTest
 	private void OnXbox()
 	{
 		UsePlatform(CustomRuntimePlatforms.XBox);
-		EngineHost.Create<XboxOnePrep>();
+		EngineHost.Create<GameStart>();
 		UsersManager.SignIn(1);
 	}
 

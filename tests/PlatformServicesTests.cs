@@ -28,7 +28,6 @@ public class PlatformServicesTests : EngineTest
 	[InlineData(CustomRuntimePlatforms.XBox)]
 	public void IsSignedInFollowsThePlatformsUsers(CustomRuntimePlatforms platform)
 	{
-		XboxOnePrep.ActiveUserID = -1;
 		UsePlatform(platform);
 		EngineHost.Create<GameStart>();
 		Assert.False(StarwhalUser.IsSignedIn);

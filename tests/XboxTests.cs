@@ -7,7 +7,6 @@ public class XboxTests : EngineTest
 {
 	public XboxTests()
 	{
-		XboxOnePrep.ActiveUserID = -1;
 		UsePlatform(CustomRuntimePlatforms.XBox);
 		var leaderboards = EngineHost.Create<LeaderboardManager>(active: false);
 		EngineHost.SetField(leaderboards, "_XBOLeaderboard", EngineHost.Create<XboxOneLeaderboard>());

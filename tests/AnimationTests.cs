@@ -31,7 +31,7 @@ public class AnimationTests : EngineTest
 	{
 		label = Scene<UILabel>(new GameObject(), "width", 200, "height", 60, "pivot", pivot);
 		label.transform.localPosition = new Vector3(100, 30);
-		Scene<UILocalize>(label.gameObject, "key", "AnimationTestLabel");
+		Scene<UILocalize>(label.gameObject, "key", "OptionRounds");
 		sprite = Create<UISprite>(parent: new GameObject().transform);
 		return Scene<PaintStroke>(sprite.transform.parent.gameObject, "_TargetUIWidget", label, "_PaintStrokeWidget", sprite,
 			"_SpriteTint", Red, "_HighlightTint", Blue);
@@ -66,7 +66,7 @@ public class AnimationTests : EngineTest
 
 		label.width = 300;
 		Localization.language = "French";
-		Assert.Equal(("Son", 0), (label.text, sprite.width));
+		Assert.Equal(("Manches", 0), (label.text, sprite.width));
 		RunSeconds(.25f);
 		Assert.Equal(380, sprite.width);
 		Localization.language = "English";

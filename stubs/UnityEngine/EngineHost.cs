@@ -106,7 +106,7 @@ namespace UnityEngine
 					StartCoroutine(behaviour, routine);
 			}
 			foreach (MonoBehaviour behaviour in Running().Where(b => b.started).ToList())
-				if (Running().Contains(behaviour))
+				if (IsRunning(behaviour))
 					Call(behaviour, "Update");
 
 			Resume(r => !(r.wait is WaitForEndOfFrame) && r.frame < frameCount && Time.time >= r.resumeAt);
@@ -126,8 +126,12 @@ namespace UnityEngine
 
 		private static IEnumerable<MonoBehaviour> Running()
 		{
-			return objects.Where(o => o.activeInHierarchy).SelectMany(o => o.components)
-				.OfType<MonoBehaviour>().Where(b => b.enabled && b.awoken && !b.destroyed);
+			return objects.SelectMany(o => o.components).OfType<MonoBehaviour>().Where(IsRunning);
+		}
+
+		private static bool IsRunning(MonoBehaviour behaviour)
+		{
+			return behaviour.enabled && behaviour.awoken && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy;
 		}
 
 		internal static void Activate(MonoBehaviour behaviour)
@@ -154,7 +158,7 @@ namespace UnityEngine
 			for (Type type = target.GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
 			{
 				MethodInfo method = type.GetMethods(AnyInstance).FirstOrDefault(m => m.Name == methodName
-					&& m.GetParameters().Length == (message && m.GetParameters().Length == 1 ? 1 : 0));
+					&& (m.GetParameters().Length == 0 || message && m.GetParameters().Length == 1));
 				if (method == null)
 					continue;
 				try

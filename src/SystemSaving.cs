@@ -2,11 +2,9 @@ using System.Collections.Generic;
 using System.Text.Json;
 using UnityEngine;
 
-/// <summary>A console saver's base: the save as bytes, and the loaded save.</summary>
+/// <summary>A console saver's base: the save as bytes.</summary>
 public class SystemSaving
 {
-	private SaveData loadedData = new SaveData();
-
 	protected byte[] WriteToBuffer(SaveData data)
 	{
 		return JsonSerializer.SerializeToUtf8Bytes(data, SaveData.Json);
@@ -19,7 +17,6 @@ public class SystemSaving
 
 	protected void SetData(SaveData data, Action<SaveData> loadedCallback)
 	{
-		loadedData = data;
 		if (loadedCallback != null)
 			loadedCallback(data);
 	}
@@ -29,9 +26,9 @@ public class SystemSaving
 		Debug.Log("[Saving] " + message);
 	}
 
-	/// <summary>The loaded save's ghosts of that level.</summary>
+	/// <summary>The game's save's ghosts of that level: SaveGhost stores them there.</summary>
 	public List<GhostData> LoadGhost(int levelID)
 	{
-		return loadedData.Ghosts.FindAll(ghost => ghost.levelID == levelID);
+		return UserSaving.GameSaveData.Ghosts.FindAll(ghost => ghost.levelID == levelID);
 	}
 }

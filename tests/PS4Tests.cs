@@ -50,6 +50,7 @@ public class PS4Tests : EngineTest
 		saver.SaveGhost(1, new byte[] { 7 }, written);
 		EngineHost.RunFrame();
 		Assert.True(saver.DoesSaveExist());
+		Assert.Equal(new byte[] { 7 }, saver.LoadGhost(1).Single().ghostData);
 
 		saver.Load();
 		EngineHost.RunFrame();

@@ -257,22 +257,17 @@ public class PS4UserSaving : SystemSaving, IUserSaving
 	{
         SavingLog(": Canceled with message type " + msg.type.ToString());
 
-        // A cancelled load raises the reset-to-defaults event; a cancelled save writes a fresh
-        // default save, which then reloads.
+        // A cancelled load raises the reset-to-defaults event; a cancelled save keeps the existing
+        // save.
         if (lastAction == SaveAction.Load)
         {
             ResetCorruption();
-        }
-        else if (lastAction == SaveAction.Save)
-        {
-            ResetSave();
         }
     }
 
     void OnSaveError(PluginMessage msg)
     {
-        // Any save error overwrites the save with defaults.
-        ResetSave();
+        // The existing save is kept; the game's data is written again on the next save.
         SavingLog(": Failed to save");
     }
 

@@ -26,6 +26,15 @@ public class PSUser: UnityEngine.MonoBehaviour
         User.OnUserProfileError += OnUserProfileError;
     }
 
+    private void OnDestroy()
+    {
+        User.OnSignedIn -= OnSignedIn;
+        User.OnSignedOut -= OnSignedOut;
+        User.OnSignInError -= OnSignInError;
+        User.OnGotUserProfile -= OnGotUserProfile;
+        User.OnUserProfileError -= OnUserProfileError;
+    }
+
     // Use this for initialization
     private void Start()
     {

@@ -77,7 +77,7 @@ public class PlayerPrefsSaving : IUserSaving
 			var levelData = ChallengeLevelManager.GetLevelFromSysName(systemName);
 			// A level never saved reads -1 seconds and loads as -1000; its version also falls back
 			// to -1.
-			loadedData.HighScores.Add(levelData.id, (int)(UnityEngine.PlayerPrefs.GetFloat(systemName, -1) * 1000f));
+			loadedData.HighScores.Add(levelData.id, (int)System.Math.Round(UnityEngine.PlayerPrefs.GetFloat(systemName, -1) * 1000f));
 			loadedData.LevelVersions.Add(levelData.id, UnityEngine.PlayerPrefs.GetInt(systemName + "_version", -1));
 		}
 
@@ -88,6 +88,8 @@ public class PlayerPrefsSaving : IUserSaving
 	public void Delete()
 	{
 		ResetSave();
+		if (OnDeleted != null)
+			OnDeleted();
 	}
 
 	public virtual void SaveGhost( int levelID, byte[] ghostData, SaveData newSave = null )

@@ -76,9 +76,8 @@ public class XboxOnePrep : MonoBehaviour
     void UsersManager_OnUsersChanged(int id, bool wasAdded)
     {
         Debug.Log("***XBOX ONE PREP*** Got user changed with id " + id + ". Was added? " + wasAdded + ". We now have " + UsersManager.Users.Count + " users");
-        // With one user or none, the id in the event becomes the active user, whether that user
-        // was added or removed.
-        if (UsersManager.Users.Count <= 1)
+        // With one user, an added user's id becomes the active user; a removed user's never does.
+        if (wasAdded && UsersManager.Users.Count <= 1)
         {
             ActiveUserID = id;
         }

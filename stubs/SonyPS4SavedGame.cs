@@ -32,6 +32,8 @@ namespace Sony.PS4.SavedGame
 		public static void DamageSave() { SaveLoad.SaveLoad.damaged = true; }
 		/// The next operation is cancelled, as a person backing out of it.
 		public static void CancelNext() { SaveLoad.SaveLoad.cancelNext = true; }
+		/// The next save fails, as storage that fails once.
+		public static void FailNextSave() { SaveLoad.SaveLoad.failNext = true; }
 
 		public static void ResetDevice()
 		{
@@ -55,7 +57,7 @@ namespace Sony.PS4.SavedGame.SaveLoad
 		public static event Action<PluginMessage> OnGameSaved, OnGameLoaded, OnGameDeleted, OnCanceled, OnSaveError, OnLoadError, OnLoadNoData;
 		static readonly Dictionary<string, byte[]> slots = new Dictionary<string, byte[]>();
 		static byte[] loaded;
-		internal static bool damaged, cancelNext;
+		internal static bool damaged, cancelNext, failNext;
 
 		static string Slot(SavedGameSlotParams p) => p.dirName + "/" + p.fileName;
 
@@ -75,6 +77,12 @@ namespace Sony.PS4.SavedGame.SaveLoad
 		public static void SaveGame(byte[] data, SavedGameSlotParams slot, bool useDialogs)
 		{
 			if (Cancelled()) return;
+			if (failNext)
+			{
+				failNext = false;
+				Answer(() => OnSaveError, MessageType.Error);
+				return;
+			}
 			slots[Slot(slot)] = (byte[])data.Clone();
 			damaged = false;
 			Answer(() => OnGameSaved, MessageType.OPERATION_SUCCESS);
@@ -109,7 +117,7 @@ namespace Sony.PS4.SavedGame.SaveLoad
 			OnGameSaved = OnGameLoaded = OnGameDeleted = OnCanceled = OnSaveError = OnLoadError = OnLoadNoData = null;
 			slots.Clear();
 			loaded = null;
-			damaged = cancelNext = false;
+			damaged = cancelNext = failNext = false;
 		}
 	}
 }

@@ -144,8 +144,8 @@ namespace Users
         /// <summary>Host: user id signs out.</summary>
         public static void SignOut(int id)
         {
-            OnUsersChanged?.Invoke(id, false);
             Users.RemoveAll(u => u.Id == id);
+            OnUsersChanged?.Invoke(id, false);
             OnUserSignOut?.Invoke(id);
         }
 

@@ -90,9 +90,10 @@ public class PS4Tests : EngineTest
 	}
 
 	[Theory]
-	[InlineData(true)]
-	[InlineData(false)]
-	public void ADamagedLoadOrACancelledSaveWritesDefaultsThatDeleteRemoves(bool damaged)
+	[InlineData(true, false)]
+	[InlineData(false, true)]
+	[InlineData(false, false)]
+	public void ADamagedLoadWritesDefaultsACancelledOrFailedSaveKeepsTheSave(bool damaged, bool cancelled)
 	{
 		StartPS4();
 		UserSaving.GameSaveData.HighScores[1] = 50000;
@@ -105,12 +106,17 @@ public class PS4Tests : EngineTest
 		}
 		else
 		{
-			Main.CancelNext();
+			if (cancelled)
+				Main.CancelNext();
+			else
+				Main.FailNextSave();
 			UserSaving.Save();
 		}
 		EngineHost.RunFrames(5);
+		UserSaving.Saver.Load();
+		EngineHost.RunFrames(2);
 		Assert.Equal(damaged, EngineHost.Logs.Contains("[Saving] : Game deleted!"));
-		Assert.Empty(UserSaving.GameSaveData.HighScores);
+		Assert.Equal(damaged ? 0 : 1, UserSaving.GameSaveData.HighScores.Count);
 		Assert.True(UserSaving.Saver.DoesSaveExist());
 
 		UserSaving.Saver.Delete();

@@ -1,4 +1,10 @@
-using UnityEngine;using System;using System.Collections;using System.Collections.Generic;using Sony.PS4.SavedGame;using Sony.PS4.SavedGame.SaveLoad;using Sony.PS4.SavedGame.Messages;
+using UnityEngine;
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Sony.PS4.SavedGame;
+using Sony.PS4.SavedGame.SaveLoad;
+using Sony.PS4.SavedGame.Messages;
 
 public class PS4UserSaving : SystemSaving, IUserSaving
 {
@@ -137,12 +143,12 @@ public class PS4UserSaving : SystemSaving, IUserSaving
         // existing.
         if (result == 0x809F0008)
         {
-            SavingLog(string.Format(": autoSaveData DOES NOT exist"));
+            SavingLog(": autoSaveData DOES NOT exist");
             return false;
         }
         else if (result == 0)
         {
-            SavingLog(string.Format(": autoSaveData DOES exist"));
+            SavingLog(": autoSaveData DOES exist");
             return true;
         }
         else
@@ -190,7 +196,7 @@ public class PS4UserSaving : SystemSaving, IUserSaving
 
     void OnLogWarning(PluginMessage msg)
 	{
-        SavingLog(" " + "WARNING: " + msg.Text);
+        SavingLog(" WARNING: " + msg.Text);
 	}
 
     void OnLogError(PluginMessage msg)
@@ -244,7 +250,7 @@ public class PS4UserSaving : SystemSaving, IUserSaving
             SaveData newData = ReadFromBuffer(readBufferFromFile);
 
             // Challenge times are applied before OnLoaded listeners see the data.
-            SingletonBase<ChallengeScoreController>.Instance.SetTimes(newData);
+            ChallengeScoreController.Instance.SetTimes(newData);
             SetData( newData, OnLoaded );
         }
         else

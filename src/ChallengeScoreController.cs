@@ -321,11 +321,11 @@ public class ChallengeScoreController : SingletonBase<ChallengeScoreController>
         return time;
     }
 
-    public float GetTimeFromLevel(int _levelSystemName)
+    public float GetTimeFromLevel(int _levelID)
     {
-        // Throws KeyNotFoundException for an unknown level and returns -1 as it stands, unlike
-        // GetLevelScore.
-        return this.challengeModeTimes[_levelSystemName];
+        // Throws KeyNotFoundException for an unknown level and returns a stored -1 as it is,
+        // unlike GetLevelScore.
+        return this.challengeModeTimes[_levelID];
     }
     #endregion
     #region Private Methods

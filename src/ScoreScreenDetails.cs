@@ -63,7 +63,7 @@ public class ScoreScreenDetail
 public class ScoreScreenDetailArgs : BaseScoreDetailArgs
 {
 	private string _ScoreValue;
-	public ScoreScreenDetailArgs(string displayValue, string scoreValue, string sprite = "") : base(displayValue, sprite)
+	public ScoreScreenDetailArgs(string displayText, string scoreValue, string sprite = "") : base(displayText, sprite)
 	{
 		_ScoreValue = scoreValue;
 	}

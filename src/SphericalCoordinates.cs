@@ -17,10 +17,9 @@ public class SphericalCoordinates
 
 	public Vector3 GetCartesianCoordinates()
 	{
-		// Named for sine, but holds Radius times cos(Elevation), the horizontal projection;
-		// Elevation 0 and Polar 0 give (Radius, 0, 0).
-		float radiusSinElevation = Radius * Mathf.Cos(Elevation);
-		return new Vector3(radiusSinElevation * Mathf.Cos(Polar), Radius * Mathf.Sin(Elevation), radiusSinElevation * Mathf.Sin(Polar));
+		// The horizontal projection; Elevation 0 and Polar 0 give (Radius, 0, 0).
+		float radiusCosElevation = Radius * Mathf.Cos(Elevation);
+		return new Vector3(radiusCosElevation * Mathf.Cos(Polar), Radius * Mathf.Sin(Elevation), radiusCosElevation * Mathf.Sin(Polar));
 	}
 	
 	public float Radius { get; set; }

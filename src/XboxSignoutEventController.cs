@@ -15,7 +15,7 @@ public class XboxSignoutEventController : MonoBehaviour
 
     private void Awake()
     {
-        // These handlers are added in Awake and never removed in the shown code.
+        // These handlers are added in Awake and never removed.
         UsersManager.OnUserSignOut +=UsersManager_OnUserSignOut;
         UsersManager.OnControllerPairingChanged +=
             UsersManager_OnControllerPairingChanged;

@@ -50,6 +50,7 @@ public class HorizontalSelector : MonoBehaviour
 
     protected void SetArrowHighlightState(PlayerSettingsItemDirection direction, Color targetColor)
     {
+        // None matches neither case, so no arrow is tinted.
         switch (direction)
         {
             case PlayerSettingsItemDirection.Left:
@@ -59,8 +60,6 @@ public class HorizontalSelector : MonoBehaviour
                 break;
             case PlayerSettingsItemDirection.Right:
                 {
-
-                    // None matches neither case, so no arrow is tinted.
                     HighlightArrow(RightArrowSprite, targetColor);
                 }
                 break;

@@ -62,7 +62,6 @@ public abstract class BaseStateManager : MonoBehaviour
 	{
 		stateCollection = new Dictionary<string, BaseState>();
 
-		int nIndex = 0;
 		foreach (BaseState baseState in _inStates)
 		{
 			NGUITools.SetActive(baseState.gameObject, true);
@@ -70,7 +69,6 @@ public abstract class BaseStateManager : MonoBehaviour
 			stateCollection.Add(strStateName, baseState);
 			baseState.InitializeState();
 			baseState.SetStateManager( this );
-			nIndex++;
 		}
 	}
 	

@@ -49,15 +49,15 @@ public class MedalTimes
     {
         if (!time.HasValue)
             return MedalType.none;
-        if (time.HasValue && time.Value < this.prismatic)
+        if (time.Value < this.prismatic)
             return MedalType.prismatic;
-        if (time.HasValue && time.Value < this.platinum)
+        if (time.Value < this.platinum)
             return MedalType.platinum;
-        if (time.HasValue && time.Value < this.gold)
+        if (time.Value < this.gold)
             return MedalType.gold;
-        if (time.HasValue && time.Value < this.silver)
+        if (time.Value < this.silver)
             return MedalType.silver;
-        if (time.HasValue && time.Value < this.bronze)
+        if (time.Value < this.bronze)
             return MedalType.bronze;
         return MedalType.none;
     }
@@ -70,7 +70,7 @@ public class MedalTimes
     {
         if (time.HasValue)
         {
-            if (time.HasValue && time.Value < this.prismatic)
+            if (time.Value < this.prismatic)
             {
                 currentCount.Prismatic++;
                 currentCount.Platinum++;
@@ -78,25 +78,25 @@ public class MedalTimes
                 currentCount.Silver++;
                 currentCount.Bronze++;
             }
-            else if (time.HasValue && time.Value < this.platinum)
+            else if (time.Value < this.platinum)
             {
                 currentCount.Platinum++;
                 currentCount.Gold++;
                 currentCount.Silver++;
                 currentCount.Bronze++;
             }
-            else if (time.HasValue && time.Value < this.gold)
+            else if (time.Value < this.gold)
             {
                 currentCount.Gold++;
                 currentCount.Silver++;
                 currentCount.Bronze++;
             }
-            else if (time.HasValue && time.Value < this.silver)
+            else if (time.Value < this.silver)
             {
                 currentCount.Silver++;
                 currentCount.Bronze++;
             }
-            else if (time.HasValue && time.Value < this.bronze)
+            else if (time.Value < this.bronze)
             {
                 currentCount.Bronze++;
             }
@@ -214,8 +214,7 @@ public class ChallengeScoreController : SingletonBase<ChallengeScoreController>
             timeInSeconds += pair.Value;
         }
 
-        TimeSpan time = TimeSpan.FromSeconds(timeInSeconds);
-        return time;
+        return TimeSpan.FromSeconds(timeInSeconds);
     }
 
     public float GetThisRunTotalSecondsInFloat()
@@ -292,7 +291,7 @@ public class ChallengeScoreController : SingletonBase<ChallengeScoreController>
                 float? time = challengeModeTimes[level.id];
 
                 // if this comes back null or if this comes back negative
-                if (!time.HasValue || (time.HasValue && time.Value < 0))
+                if (!time.HasValue || time.Value < 0)
                     continue;
 
                 level.medalTimes.AddMedalCountByTime(time, ref currentCount);
@@ -317,8 +316,7 @@ public class ChallengeScoreController : SingletonBase<ChallengeScoreController>
         float timeAsFloat = PlayerPrefs.GetFloat(groupTitle);
         // PlayerPrefs.GetFloat returns 0 for a missing key; the clamp also turns a negative stored
         // value into TimeSpan.Zero.
-        TimeSpan time = TimeSpan.FromSeconds(Mathf.Clamp(timeAsFloat, 0, float.MaxValue));
-        return time;
+        return TimeSpan.FromSeconds(Mathf.Clamp(timeAsFloat, 0, float.MaxValue));
     }
 
     public float GetTimeFromLevel(int _levelID)

@@ -59,13 +59,13 @@ public class CountdownObject : MonoBehaviour
 
     private void TweenPart1()
     {
-        base.StartCoroutine(AddTween(tweenPosition1.position, tweenPosition2.position, part1Time, 
+        StartCoroutine(AddTween(tweenPosition1.position, tweenPosition2.position, part1Time, 
             "TweenPart2", null));
     }
 
     private void TweenPart2()
     {
-        base.StartCoroutine(AddTween(tweenPosition2.position, tweenPosition3.position, part2Time, 
+        StartCoroutine(AddTween(tweenPosition2.position, tweenPosition3.position, part2Time, 
             "TweenPart3", null));
     }
 
@@ -74,10 +74,10 @@ public class CountdownObject : MonoBehaviour
         // The last stage reports to the countdown controller's object, so CountdownController must
         // be set when reportWhenComplete is on; otherwise the object deactivates itself.
         if (reportWhenComplete)
-            base.StartCoroutine(AddTween(tweenPosition3.position, tweenPosition4.position, part3Time, 
+            StartCoroutine(AddTween(tweenPosition3.position, tweenPosition4.position, part3Time, 
                 "ReadyAnimationComplete", this.countdownController.gameObject));
         else
-            base.StartCoroutine(AddTween(tweenPosition3.position, tweenPosition4.position, part3Time, "FullyComplete", null));
+            StartCoroutine(AddTween(tweenPosition3.position, tweenPosition4.position, part3Time, "FullyComplete", null));
     }
 
     private IEnumerator AddTween(Vector3 position1, Vector3 position2, float time, string onComplete = "", GameObject onCompleteObject = null)
@@ -102,7 +102,7 @@ public class CountdownObject : MonoBehaviour
 
     private void FullyComplete()
     {
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     public void Reset()

@@ -63,7 +63,6 @@ public class PSUser: UnityEngine.MonoBehaviour
         PSUserLog("Got sign in error...");
 
         ResultCode lastError;
-        lastError = new ResultCode();
         User.GetLastSignInError(out lastError);
 
         PSUserLog(lastError.className + ": " + lastError.lastError + ", sce error 0x" + lastError.lastErrorSCE.ToString("X8"));
@@ -77,7 +76,7 @@ public class PSUser: UnityEngine.MonoBehaviour
         {
             yield return null;
         }
-        ErrorCode res = User.RequestUserProfile();
+        User.RequestUserProfile();
         // On success this will generate an OnGotUserProfile event or call back.
         PSUserLog("completed GetUserProfile");
     }
@@ -105,7 +104,6 @@ public class PSUser: UnityEngine.MonoBehaviour
         PSUserLog("in OnUserProfileError");
 
         ResultCode lastError;
-        lastError = new ResultCode();
         User.GetLastUserProfileError(out lastError);
 
         UnityEngine.Debug.Log("OnUserProfileError: " + lastError.className + ": " + lastError.lastError + ", sce error: " + lastError.lastErrorSCE.ToString("X8"));

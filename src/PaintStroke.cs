@@ -52,10 +52,9 @@ public class PaintStroke : BasePaintStroke
 
     private void CalculateStartingValues()
     {
-        int targetWidgetHeight = _TargetUIWidget.height;
         // The y offset is halved before being subtracted from the height: a height of 60 with an
         // offset of 20 gives 50.
-        _StartingSize = new Vector2(0, ((float)(targetWidgetHeight) - _SizeOffset.y / 2));
+        _StartingSize = new Vector2(0, _TargetUIWidget.height - _SizeOffset.y / 2);
         SetPaintStrokeSize(_StartingSize);
         DetermineStrokePosition();
     }

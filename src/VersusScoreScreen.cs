@@ -30,7 +30,7 @@ public class VersusWinScreen : BaseScoreScreen
 	protected override void ShowResultObjects()
 	{
 		Dictionary<int, int> rankings = GetRankings();
-        SingletonBase<SFXManager>.Instance.PlaySound("SFX_UIsummaryPodiumsRise", 0.9f, false);
+        SFXManager.Instance.PlaySound("SFX_UIsummaryPodiumsRise", 0.9f, false);
 
         // Only results for players still active or defeated are shown; others stay hidden after
         // the reset.

@@ -10,6 +10,6 @@ public class WiiUMatchCamera : MonoBehaviour
     {
         Debug.Log("Destroy wii u match camera");
         // Removes the whole object and its children at frame end.
-        UnityEngine.Object.Destroy(base.gameObject);
+        UnityEngine.Object.Destroy(gameObject);
     }
 }

@@ -62,7 +62,7 @@ public class XboxOnePrep : MonoBehaviour
 
     void OnPresenceSet(bool setOk, int resultCode)
     {
-        OnScreenLog.Add("Presence: [" + (setOk == true ? "Ok" : "Failed") + "] resultCode: [" + resultCode + "]");
+        OnScreenLog.Add("Presence: [" + (setOk ? "Ok" : "Failed") + "] resultCode: [" + resultCode + "]");
     }
 
     void OnLog(LogChannels channels, string message)

@@ -161,8 +161,6 @@ namespace UnityEngine
 		internal bool started;
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return EngineHost.StartCoroutine(this, routine); }
-
-		public void StopAllCoroutines() { EngineHost.StopCoroutines(this); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public static bool isDebugBuild { get; set; }
 		public static void Log(object message) { EngineHost.Write(Convert.ToString(message)); }
 		public static void LogWarning(object message) { EngineHost.Write("Warning: " + message); }
-		public static void LogError(object message) { EngineHost.Write("Error: " + message); }
 	}
 
 	public enum RuntimePlatform { WindowsEditor, WindowsPlayer, LinuxPlayer }
@@ -87,8 +86,6 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1;
 		public bool loop;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; EngineHost.Write("Playing sound " + clip.name + " at volume " + volume); }
-		public void Stop() { isPlaying = false; }
+		public void Play() { EngineHost.Write("Playing sound " + clip.name + " at volume " + volume); }
 	}
 }

@@ -287,6 +287,4 @@ public class PS4UserSaving : SystemSaving, IUserSaving
     {
         SavingLog(": Nothing to load");
     }
-
-    List<GhostData> IUserSaving.LoadGhost(int levelID) { return LoadGhost(levelID); }
 }
